@@ -81,6 +81,7 @@ public class Player : MonoBehaviour
                 Destroy(Enemys[i]);
             }
             GameMaster.gm.GameOver();
+            dead = true;
             Destroy(this.gameObject);
         }
         // Destroy is deferred to the end of the frame, so this still updates the bar after death,
