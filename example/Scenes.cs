@@ -66,8 +66,8 @@ public static class Scenes
             Weapon<FireScript3>("Shotgun", gun, bullet, aim, "range", 20, "Damage", 15),
             Weapon<Special_FireScript>("Blaster", gun, special, aim, "fireRate", 2f, "range", 15, "Damage", 40),
             Weapon<Final_FireScript>("GravityBlaster", gun, gravity, aim, "fireRate", 4f, "Damage", 30) };
-        Aim(weapons[0], "FirePointCursor", 0f);
-        Aim(weapons[1], "FirePointCursor", 0f);
+        Ahead(weapons[0], "FirePointCursor", 0f);
+        Ahead(weapons[1], "FirePointCursor", 0f);
         for (int i = 0; i < 5; i++)
         {
             Set(weapons[2].GetComponent<FireScript2>(), "FirePointCursor" + (i + 1), Arc(weapons[2], 2f, 10f * i - 20f));
@@ -76,7 +76,7 @@ public static class Scenes
         {
             Set(weapons[3].GetComponent<FireScript3>(), "FirePointCursor" + (i + 1), Arc(weapons[3], 3f, 6f * i - 42f));
         }
-        Aim(weapons[4], "FirePointCursor", 0f);
+        Ahead(weapons[4], "FirePointCursor", 0f);
         Set(weapons[5].GetComponent<Final_FireScript>(), "FirePoints", Enumerable.Range(0, 10).Select(i => Arc(weapons[5], 1.5f, 10f * i - 45f)).ToArray());
         GameObject[] subWeapons = {
             Weapon<Sub_Weapon_FireScript>("SubAssaultRifle", gun, bullet, null, "fireRate", 5f, "range", 30, "Damage", 5),
@@ -84,7 +84,7 @@ public static class Scenes
             Weapon<Sub_Weapon_FireScript>("SubMiniguns", gun, bullet, null, "fireRate", 15f, "range", 25, "Damage", 3) };
         foreach (GameObject subWeapon in subWeapons)
         {
-            Aim(subWeapon, "FirePointCursor", -2.5f);
+            Ahead(subWeapon, "FirePointCursor", -2.5f);
         }
         Set(aim, "weapons", weapons);
         Set(aim, "subWeapons", subWeapons);
@@ -151,7 +151,7 @@ public static class Scenes
     }
 
     // A fire point ahead of the gun, y units to its side, facing where the gun faces.
-    static void Aim(GameObject weapon, string field, float y)
+    static void Ahead(GameObject weapon, string field, float y)
         => Set(weapon.GetComponent<MonoBehaviour>(), field, Make("FirePoint", weapon.transform, 1.5f, y).transform);
 
     // A fire point at radius units from its parent, facing out at the given angle.

@@ -20,7 +20,7 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collision2D(GameObject other) => gameObject = other;
+        internal Collision2D(GameObject other) => gameObject = other;
 
         public GameObject gameObject { get; }
     }
