@@ -192,8 +192,7 @@ public static class Scenes
     // A panel's art is a placeholder: one Text naming it.
     static GameObject Panel(string name, Transform canvas, bool shown, string text)
     {
-        GameObject panel = Make(name, canvas, 0f, 0f);
-        panel.AddComponent<Text>().text = text;
+        GameObject panel = Label(name, canvas, text).gameObject;
         panel.SetActive(shown);
         return panel;
     }

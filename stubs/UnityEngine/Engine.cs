@@ -36,8 +36,8 @@ namespace UnityEngine
         public static void Frame()
         {
             // What is made during this frame joins the world in the next one.
-            List<GameObject> world = objects.ToList();
-            List<MonoBehaviour> scripts = world.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<Component> world = objects.SelectMany(o => o.components).ToList();
+            List<MonoBehaviour> scripts = world.OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour script in scripts.Where(s => !s.started && Live(s)))
             {
                 script.started = true;
@@ -46,11 +46,11 @@ namespace UnityEngine
             if (Time.timeScale > 0f)
             {
                 Broadcast(scripts, "FixedUpdate");
-                foreach (Rigidbody2D body in world.SelectMany(o => o.components).OfType<Rigidbody2D>().Where(Live))
+                foreach (Rigidbody2D body in world.OfType<Rigidbody2D>().Where(Live))
                 {
                     body.transform.position += (Vector3)body.velocity * Time.deltaTime;
                 }
-                Contacts(world.SelectMany(o => o.components).OfType<Collider2D>().Where(Live).ToList());
+                Contacts(world.OfType<Collider2D>().Where(Live).ToList());
             }
             Broadcast(scripts, "Update");
             foreach (Routine routine in routines.ToList())
@@ -208,37 +208,28 @@ namespace UnityEngine
             touching = now;
             foreach ((Collider2D a, Collider2D b) in entering)
             {
+                List<MonoBehaviour> onA = a.gameObject.components.OfType<MonoBehaviour>().ToList();
+                List<MonoBehaviour> onB = b.gameObject.components.OfType<MonoBehaviour>().ToList();
                 if (a.isTrigger || b.isTrigger)
                 {
-                    Broadcast(a.gameObject, "OnTriggerEnter2D", b);
-                    Broadcast(b.gameObject, "OnTriggerEnter2D", a);
+                    Broadcast(onA, "OnTriggerEnter2D", b);
+                    Broadcast(onB, "OnTriggerEnter2D", a);
                 }
                 else
                 {
-                    Broadcast(a.gameObject, "OnCollisionEnter2D", new Collision2D(b.gameObject));
-                    Broadcast(b.gameObject, "OnCollisionEnter2D", new Collision2D(a.gameObject));
+                    Broadcast(onA, "OnCollisionEnter2D", new Collision2D(b.gameObject));
+                    Broadcast(onB, "OnCollisionEnter2D", new Collision2D(a.gameObject));
                 }
             }
         }
 
-        static void Broadcast(GameObject target, string message, object argument)
-        {
-            foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>().ToList())
-            {
-                if (script.started && Live(script))
-                {
-                    Send(script, message, argument);
-                }
-            }
-        }
-
-        static void Broadcast(List<MonoBehaviour> scripts, string message)
+        static void Broadcast(List<MonoBehaviour> scripts, string message, params object[] arguments)
         {
             foreach (MonoBehaviour script in scripts)
             {
                 if (script.started && Live(script))
                 {
-                    Send(script, message);
+                    Send(script, message, arguments);
                 }
             }
         }
