@@ -93,12 +93,13 @@ public class WaveSpawner : MonoBehaviour
     private bool EnemyIsAlive()
     {
         // Until a search actually runs, this reports enemies as alive, so a cleared wave is
-        // noticed up to about 1 s late. Only objects tagged "Enemy" are searched for.
+        // noticed up to about 1 s late. Objects tagged "Enemy", "Enemy2" and "Enemy3" are searched for.
         searchCountdown -= Time.deltaTime;
         if (searchCountdown <= 0)
         {
             searchCountdown = 1f;
-            if (GameObject.FindGameObjectWithTag("Enemy") == null)
+            if (GameObject.FindGameObjectWithTag("Enemy") == null && GameObject.FindGameObjectWithTag("Enemy2") == null
+                && GameObject.FindGameObjectWithTag("Enemy3") == null)
             {
                 return false;
             }

@@ -202,6 +202,15 @@ public class GameTests
         Assert.Equal(0, Count("Enemy2(Clone)"));
         Play("wait 2");
         Assert.Equal(1, Count("Enemy2(Clone)"));
+        Play("wait 12");
+        Assert.Equal(2, Count("Enemy2(Clone)"));
+        Assert.Equal(0, Count("Enemy3(Clone)"));
+        foreach (Enemy2 enemy in Object.FindObjectsOfType<Enemy2>())
+        {
+            enemy.GetDamage(150);
+        }
+        Play("wait 7");
+        Assert.Equal(1, Count("Enemy3(Clone)"));
     }
 
     [Fact]
@@ -293,6 +302,14 @@ public class GameTests
             {
                 loopedBack |= thirdWave;
                 enemy.GetDamage(50);
+            }
+            foreach (Enemy2 enemy in Object.FindObjectsOfType<Enemy2>())
+            {
+                enemy.GetDamage(150);
+            }
+            foreach (Enemy3 enemy in Object.FindObjectsOfType<Enemy3>())
+            {
+                enemy.GetDamage(400);
             }
         }
         Assert.True(loopedBack);
