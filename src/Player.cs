@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -72,10 +73,11 @@ public class Player : MonoBehaviour
 
         if (health <= 0)
         {
-            // On death, spawning stops and only objects tagged "Enemy" are removed before the
-            // game-over panel opens.
+            // On death, spawning stops and objects tagged "Enemy", "Enemy2" and "Enemy3" are removed
+            // before the game-over panel opens.
             WaveSpawner.waveSpawner.gameObject.SetActive(false);
-            GameObject[] Enemys = GameObject.FindGameObjectsWithTag("Enemy");
+            GameObject[] Enemys = GameObject.FindGameObjectsWithTag("Enemy").Concat(GameObject.FindGameObjectsWithTag("Enemy2"))
+                .Concat(GameObject.FindGameObjectsWithTag("Enemy3")).ToArray();
             for (i = 0; i<Enemys.Length; i++)
             {
                 Destroy(Enemys[i]);
