@@ -43,7 +43,7 @@ public static class Scenes
         Add<Special_BulletPrefab>(special, "bullet", bullet,
             "FirePoints", Enumerable.Range(0, 8).Select(i => Arc(special, 1f, 45f * i)).ToArray());
         GameObject gravity = Body("GravityBullet", prefabs.transform, 0.5f, true);
-        Add<Final_Bulletprefab>(gravity, "time", 2f, "Decrease_Rate", 1f);
+        Add<Final_Bulletprefab>(gravity, "time", 2f, "Decrease_Rate", 50f);
 
         GameObject heal = Body("HealItem", prefabs.transform, 0.7f, true);
         Add<HealScript>(heal, "Least", 50, "Max", 150, "timeLimit", 10f, "HealSizeText", heal.AddComponent<Text>());

@@ -22,9 +22,9 @@ public class Final_Bulletprefab : MonoBehaviour
     private void Update()
     {
         transform.Translate(Vector3.right * Time.deltaTime * moveSpeed);
-        // Speed drops by a fixed amount per frame, so deceleration depends on frame rate and can
-        // turn negative, reversing the bullet.
-        moveSpeed -= Decrease_Rate;
+        // Speed drops by Decrease_Rate per second. A life longer than moveSpeed / Decrease_Rate
+        // turns it negative, reversing the bullet.
+        moveSpeed -= Decrease_Rate * Time.deltaTime;
     }
     
     /// <summary>

@@ -22,9 +22,9 @@ public class Flame : MonoBehaviour
     private void Update()
     {
         transform.Translate(Vector3.right * Time.deltaTime * moveSpeed);
-        // The flame shrinks by a fixed step per frame, not per second, so a higher frame rate
-        // shrinks it faster. Starting from scale 1, it reaches 0 after about 33 frames.
-        transform.localScale = new Vector3(transform.localScale.x-0.03f, transform.localScale.y - 0.03f, transform.localScale.z);
+        // The flame shrinks by 1.5 a second (0.03 each 0.02 s frame), so from scale 1 it reaches 0
+        // after about 0.67 s.
+        transform.localScale = new Vector3(transform.localScale.x-1.5f * Time.deltaTime, transform.localScale.y - 1.5f * Time.deltaTime, transform.localScale.z);
     }
 
     private void OnCollisionEnter2D(Collision2D other)
