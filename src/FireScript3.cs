@@ -171,7 +171,7 @@ public class FireScript3 : MonoBehaviour
     {
         // The prefab must carry a Bulletprefab component, or GetComponent returns null and the
         // setters below throw.
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor1.position, FirePointCursor1.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor1.position, FirePointCursor1.rotation).GetComponent<Bulletprefab>();
         // Range and damage are set right after Instantiate returns. The new bullet's Start runs
         // later, so these values are in place before Start.
         bullet.SetRange(range);
@@ -179,85 +179,85 @@ public class FireScript3 : MonoBehaviour
     }
     private void Effect2()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor2.position, FirePointCursor2.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor2.position, FirePointCursor2.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect3()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor3.position, FirePointCursor3.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor3.position, FirePointCursor3.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect4()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor4.position, FirePointCursor4.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor4.position, FirePointCursor4.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect5()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor5.position, FirePointCursor5.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor5.position, FirePointCursor5.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect6()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor6.position, FirePointCursor6.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor6.position, FirePointCursor6.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect7()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor7.position, FirePointCursor7.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor7.position, FirePointCursor7.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect8()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor8.position, FirePointCursor8.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor8.position, FirePointCursor8.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect9()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor9.position, FirePointCursor9.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor9.position, FirePointCursor9.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect10()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor10.position, FirePointCursor10.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor10.position, FirePointCursor10.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect11()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor11.position, FirePointCursor11.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor11.position, FirePointCursor11.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect12()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor12.position, FirePointCursor12.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor12.position, FirePointCursor12.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect13()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor13.position, FirePointCursor13.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor13.position, FirePointCursor13.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect14()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor14.position, FirePointCursor14.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor14.position, FirePointCursor14.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }
     private void Effect15()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor15.position, FirePointCursor15.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor15.position, FirePointCursor15.rotation).GetComponent<Bulletprefab>();
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
     }

@@ -51,7 +51,7 @@ public class FlameThrower : MonoBehaviour
 
     private void Effect()
     {
-        Flame bullet = ((Transform)Instantiate(Bullet, FirePointCursor.position, FirePointCursor.rotation)).GetComponent<Flame>();
+        Flame bullet = Instantiate(Bullet, FirePointCursor.position, FirePointCursor.rotation).GetComponent<Flame>();
         
         bullet.SetRange(range);
         bullet.SetDamage(Damage);

@@ -53,7 +53,7 @@ public class Player : MonoBehaviour
     {
         HealthText.text = health + "/" + maxHealth;
         // The bar's width is the health fraction, so 300 of 600 gives an x scale of 0.5.
-        HealthBar.localScale = new Vector3((float)health / maxHealth, 1f, 1f);
+        HealthBar.localScale = new Vector3(health / maxHealth, 1f, 1f);
     }
 
     public void AddHealth(int i)

@@ -54,7 +54,7 @@ public class Special_FireScript : MonoBehaviour
     {
         // The shot's angle comes from aimScript.GetRanRotZ(), not from the cursor's rotation.
         // aimScript must be assigned, or this throws.
-        Special_BulletPrefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor.position, Quaternion.Euler(0f, 0f, aimScript.GetRanRotZ()))).GetComponent<Special_BulletPrefab>();
+        Special_BulletPrefab bullet = Instantiate(Bullet, FirePointCursor.position, Quaternion.Euler(0f, 0f, aimScript.GetRanRotZ())).GetComponent<Special_BulletPrefab>();
         
         bullet.SetRange(range);
         bullet.SetDamage(Damage);

@@ -52,7 +52,7 @@ public class Sub_Weapon_FireScript : MonoBehaviour
 
     private void Effect()
     {
-        Bulletprefab bullet = ((Transform)Instantiate(Bullet, FirePointCursor.position, FirePointCursor.rotation)).GetComponent<Bulletprefab>();
+        Bulletprefab bullet = Instantiate(Bullet, FirePointCursor.position, FirePointCursor.rotation).GetComponent<Bulletprefab>();
         
         bullet.SetRange(range);
         bullet.SetDamage(Damage);
