@@ -27,8 +27,6 @@ public class Enemy2 : MonoBehaviour
     private GameObject HealBall;
     [SerializeField]
     private Transform player;
-    
-    private int CurrentFirePoint;
 
     public Transform bullet;
     [SerializeField]
@@ -50,13 +48,9 @@ public class Enemy2 : MonoBehaviour
         if (Time.time > timeTofire) {
             // Interval is 1 / fireRate seconds; all three points share one timer.
             timeTofire = Time.time + 1 / fireRate;
-            // The field only passes the index along; ShootBullet uses its parameter.
-            CurrentFirePoint = 1;
-            ShootBullet(CurrentFirePoint);
-            CurrentFirePoint = 2;
-            ShootBullet(CurrentFirePoint);
-            CurrentFirePoint = 3;
-            ShootBullet(CurrentFirePoint);
+            ShootBullet(1);
+            ShootBullet(2);
+            ShootBullet(3);
         }
 
         if (player == null) {

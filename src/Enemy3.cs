@@ -28,8 +28,6 @@ public class Enemy3 : MonoBehaviour
     private Transform player;
     [SerializeField]
     private Transform HealBall;
-    
-    private int CurrentFirePoint;
 
     public Transform bullet;
     [SerializeField]
@@ -57,16 +55,11 @@ public class Enemy3 : MonoBehaviour
             // One timer for all five points: every 1 / fireRate seconds five bullets spawn
             // together.
             timeTofire = Time.time + 1 / fireRate;
-            CurrentFirePoint = 1;
-            ShootBullet(CurrentFirePoint);
-            CurrentFirePoint = 2;
-            ShootBullet(CurrentFirePoint);
-            CurrentFirePoint = 3;
-            ShootBullet(CurrentFirePoint);
-            CurrentFirePoint = 4;
-            ShootBullet(CurrentFirePoint);
-            CurrentFirePoint = 5;
-            ShootBullet(CurrentFirePoint);
+            ShootBullet(1);
+            ShootBullet(2);
+            ShootBullet(3);
+            ShootBullet(4);
+            ShootBullet(5);
         }
 
         if (player == null) {

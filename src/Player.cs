@@ -27,8 +27,6 @@ public class Player : MonoBehaviour
     [SerializeField]
     private float maxHealth;
 
-    int i;
-
     public bool dead = false;
 
     void Start()
@@ -78,7 +76,7 @@ public class Player : MonoBehaviour
             WaveSpawner.waveSpawner.gameObject.SetActive(false);
             GameObject[] Enemys = GameObject.FindGameObjectsWithTag("Enemy").Concat(GameObject.FindGameObjectsWithTag("Enemy2"))
                 .Concat(GameObject.FindGameObjectsWithTag("Enemy3")).ToArray();
-            for (i = 0; i<Enemys.Length; i++)
+            for (int i = 0; i<Enemys.Length; i++)
             {
                 Destroy(Enemys[i]);
             }
