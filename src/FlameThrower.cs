@@ -29,7 +29,6 @@ public class FlameThrower : MonoBehaviour
 
     private float timeTofire = 0;
 
-    // Update is called once per frame
     private void FixedUpdate()
     {
         // This runs on the physics step, so the fastest possible rate is one shot per fixed step.

@@ -30,7 +30,6 @@ public class Sub_Weapon_FireScript : MonoBehaviour
 
     private float timeTofire = 0;
 
-    // Update is called once per frame
     private void FixedUpdate()
     {
         // This runs on the physics step, so at most one shot per fixed step, and Time.time here is
